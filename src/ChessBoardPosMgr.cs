@@ -64,10 +64,9 @@ public class ChessBoardPosMgr : MonoBehaviour
         float posIndex_x = (mousePos_wo.x - basePos.x) / lengthX;
         float posIdnex_y = (mousePos_wo.y - basePos.y) / lengthY;
 
-        // The cast truncates toward zero, so both 0.4 and -0.4 give 1. Points up to one cell
-        // outside the low edges still read as row or column 1; larger values are left for the
-        // caller to reject.
-        return new Vector2((int)posIndex_x+1, 1 + (int)posIdnex_y);
+        // Flooring gives 1 for 0.4 and 0 for -0.4, so a point outside the low edges reads as
+        // row or column 0 or less; values off the board are left for the caller to reject.
+        return new Vector2(Mathf.FloorToInt(posIndex_x)+1, 1 + Mathf.FloorToInt(posIdnex_y));
     }
     #endregion
 }

@@ -98,9 +98,10 @@ public class LevelDesigner : MonoBehaviour
         {
             currentChessBoard.id = levelSave.text;
             // int.Parse throws on empty or non-numeric text. The board's id has already been set,
-            // but nothing has been added yet.
+            // but nothing has been added yet. The field holds the 1-based level number, as Load
+            // fills it, and AddChessBoard takes a 0-based index.
             int num = int.Parse(levelNum.text);
-            LevelManager.Instance.AddChessBoard(currentChessBoard, num);
+            LevelManager.Instance.AddChessBoard(currentChessBoard, num - 1);
 
             // After the board is handed to the manager, editing continues on a separate copy.
             // Later painting therefore does not touch the object that was passed in.
@@ -112,7 +113,7 @@ public class LevelDesigner : MonoBehaviour
         {
             currentChessBoard.id = levelSave.text;
             int num = int.Parse(levelNum.text);
-            LevelManager.Instance.AddChessBoardBackUp(currentChessBoard, num);
+            LevelManager.Instance.AddChessBoardBackUp(currentChessBoard, num - 1);
 
             ChessBoard t = currentChessBoard;
             currentChessBoard = new ChessBoard(); currentChessBoard.Init(); currentChessBoard.Copy(t);

@@ -31,6 +31,7 @@ public class WinAniCtrl : MonoBehaviour
 
     public void PlayAudio()
     {
+        AudioManager.Instance.PlayResultEff();
     }
 
     /// <summary>

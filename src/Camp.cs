@@ -1,0 +1,6 @@
+public enum Camp
+{
+    None,
+    Red,
+    Black
+}

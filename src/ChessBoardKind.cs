@@ -1,0 +1,6 @@
+public enum ChessBoardKind
+{
+    CantReach,
+    Empty,
+    HasReached
+}

@@ -1,0 +1,11 @@
+public enum ChessKind
+{
+    None,
+    Jiang,
+    Ju,
+    Ma,
+    Pao,
+    Xiang,
+    Shi,
+    Zu
+}
