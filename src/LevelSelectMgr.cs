@@ -18,7 +18,7 @@ public class LevelSelectMgr : MonoBehaviour
         string name = LevelManager.Instance.GetName(num + 1);
         if (name == "" || num > PlayerPrefs.GetInt(DataDef.MAX_LEVEL_NUM, 0))
         {
-            Debug.Log("Level " + (num + 1) + " is locked");
+            Debug.Log("Level " + num + " is locked");
             return;
         }
         PlayerPrefs.SetInt(DataDef.CURRENT_LEVEL_NUM, num);
