@@ -152,7 +152,6 @@ namespace UnityEngine
             foreach (string file in Directory.GetFiles(folder, Path.GetFileName(path) + ".*"))
             {
                 T asset = new T();
-                asset.name = Path.GetFileName(path);
                 asset.text = File.ReadAllText(file);
                 return asset;
             }
