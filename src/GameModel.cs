@@ -138,7 +138,7 @@ public class GameModel : MonoBehaviour
             gameState = GameState.CantTouch;
             GameCtrl.Instance.Lose();
         }
-        if (!HasChess(currentCamp))
+        else if (!HasChess(currentCamp))
         {
             gameState = GameState.CantTouch;
             GameCtrl.Instance.Lose();

@@ -78,7 +78,7 @@ public class InputManager : MonoBehaviour
 
     private void LateUpdate()
     {
-        touchDownLast = Input.touches.Length==1;
+        touchDownLast = Input.touches.Length>=1;
     }
 
     void Update()

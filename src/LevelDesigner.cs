@@ -96,11 +96,11 @@ public class LevelDesigner : MonoBehaviour
     {
         if (indexOfDic == 0)
         {
-            currentChessBoard.id = levelSave.text;
-            // int.Parse throws on empty or non-numeric text. The board's id has already been set,
-            // but nothing has been added yet. The field holds the 1-based level number, as Load
-            // fills it, and AddChessBoard takes a 0-based index.
+            // int.Parse throws on empty or non-numeric text, before the board's id is set. The
+            // field holds the 1-based level number, as Load fills it, and AddChessBoard takes a
+            // 0-based index.
             int num = int.Parse(levelNum.text);
+            currentChessBoard.id = levelSave.text;
             LevelManager.Instance.AddChessBoard(currentChessBoard, num - 1);
 
             // After the board is handed to the manager, editing continues on a separate copy.
@@ -111,8 +111,8 @@ public class LevelDesigner : MonoBehaviour
         }
         else if (indexOfDic == 1)
         {
-            currentChessBoard.id = levelSave.text;
             int num = int.Parse(levelNum.text);
+            currentChessBoard.id = levelSave.text;
             LevelManager.Instance.AddChessBoardBackUp(currentChessBoard, num - 1);
 
             ChessBoard t = currentChessBoard;
@@ -172,9 +172,10 @@ public class LevelDesigner : MonoBehaviour
             }
             if(levelSave!=null && levelNum!=null)
             {
-                levelSave.text = allLevel.options[allLevel.value].text;
-                // The number field gets the dropdown index, which counts "Empty" as 0.
-                levelNum.text = allLevel.value.ToString();
+                levelSave.text = currentChessBoard.id;
+                // The number field gets the board's 1-based number in the main set, as Load fills
+                // it, or -1 when the set holds no board of that id.
+                levelNum.text = LevelManager.Instance.GetNum(currentChessBoard.id).ToString();
             }
         }
     }

@@ -48,5 +48,9 @@ public class DesignerTests
         screen = Host.Run("scene LevelDesigner 1");
         Assert.Contains(" 2 . . . . p . . . .", screen);
         Assert.Contains(" 9 . . . . R . . . .", screen);
+
+        Host.Start(GameSceneTests.Src, "LevelDesigner");
+        screen = GameSceneTests.Play("type LevelDesigner.allLevel 2", "call LevelDesigner.Load 0", "call LevelDesigner.Play", "scene LevelDesigner");
+        Assert.Contains("levelSave: Level1  levelNum: 2\n", screen);
     }
 }
