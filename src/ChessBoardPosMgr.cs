@@ -62,11 +62,11 @@ public class ChessBoardPosMgr : MonoBehaviour
         Vector2 basePos = new Vector2(object1_1.transform.position.x - 0.5f * lengthX, object1_1.transform.position.y - 0.5f * lengthY); 
 
         float posIndex_x = (mousePos_wo.x - basePos.x) / lengthX;
-        float posIdnex_y = (mousePos_wo.y - basePos.y) / lengthY;
+        float posIndex_y = (mousePos_wo.y - basePos.y) / lengthY;
 
         // Flooring gives 1 for 0.4 and 0 for -0.4, so a point outside the low edges reads as
         // row or column 0 or less; values off the board are left for the caller to reject.
-        return new Vector2(Mathf.FloorToInt(posIndex_x)+1, 1 + Mathf.FloorToInt(posIdnex_y));
+        return new Vector2(Mathf.FloorToInt(posIndex_x)+1, 1 + Mathf.FloorToInt(posIndex_y));
     }
     #endregion
 }

@@ -16,7 +16,7 @@ public class GameCtrl : MonoBehaviour
     {
         GameModel.Instance.Init();
         GameView.Instance.Init(GameModel.Instance.stepRemain);
-        GameView.Instance.SetlevelName(GameModel.Instance.currentLevel);
+        GameView.Instance.SetLevelName(GameModel.Instance.currentLevel);
         UpdateView();
         if (GameModel.Instance.isTeaching)
         {

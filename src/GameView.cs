@@ -55,7 +55,7 @@ public class GameView : MonoBehaviour
     }
 
 
-    public void SetlevelName(string name)
+    public void SetLevelName(string name)
     {
         levelNameText.text = LevelSelectMgr.GetVerStr(name);
     }
@@ -85,7 +85,7 @@ public class GameView : MonoBehaviour
         }
         for (int i = 0; i < chess.nextPos.Count; i++)
         {
-            listChessNext.Add( PrefabManager.Instance.CreatechessNext(chess.nextPos[i], cantReachPar.transform));
+            listChessNext.Add( PrefabManager.Instance.CreateChessNext(chess.nextPos[i], cantReachPar.transform));
         }
     }
 

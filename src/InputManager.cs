@@ -12,7 +12,7 @@ public class InputManager : MonoBehaviour
     /// touchCount =0 ,up
     /// touchCount =1 ,down
     /// </summary>
-    private bool andriodDown;
+    private bool androidDown;
     private int lastTouchCount = 0;
 
     private Vector2 touchPos;
@@ -91,10 +91,10 @@ public class InputManager : MonoBehaviour
         }
         if (lastTouchCount==0 &&Input.touchCount==1)
         {
-            andriodDown = true;
+            androidDown = true;
         }else
         {
-            andriodDown = false;
+            androidDown = false;
         }
         lastTouchCount = Input.touchCount;
 

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class LevelRet : MonoBehaviour
 {
-    public static LevelRet Insatnce;
+    public static LevelRet Instance;
 
     private void Awake()
     {
-        Insatnce = this;
+        Instance = this;
     }
 
     public void Ret()

@@ -70,7 +70,7 @@ public class PrefabManager : MonoBehaviour
         gm.transform.position = ChessBoardPosMgr.Instance.GetWorldPos(pos);
         return gm;
     }
-    public GameObject CreatechessNext(Vector2 pos,Transform parent)
+    public GameObject CreateChessNext(Vector2 pos,Transform parent)
     {
         GameObject gm = Instantiate(chessNextPrefab,parent);
         gm.transform.position = ChessBoardPosMgr.Instance.GetWorldPos(pos);
