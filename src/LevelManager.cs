@@ -129,8 +129,8 @@ public class LevelManager : MonoBehaviour
     {
         XmlSerializer serializer = new XmlSerializer(typeof(LevelInfo));
 
-        string url = LoadFile("LevelInfo.xml");
-        string urlBackUp = LoadFile("LevelInfoBackUp.xml");
+        string url = GetFilePath("LevelInfo.xml");
+        string urlBackUp = GetFilePath("LevelInfoBackUp.xml");
         using (System.IO.Stream stream = new System.IO.FileStream(url,System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None))
         {
             serializer.Serialize(stream,levelInfo);
@@ -147,19 +147,19 @@ public class LevelManager : MonoBehaviour
         string urlBackUp = "LevelInfoBackUp";
         // Resources paths carry no extension. A missing asset makes Load return null, and reading
         // .text then throws.
-        using (System.IO.StringReader render = new System.IO.StringReader(Resources.Load<TextAsset>(url).text))
+        using (System.IO.StringReader reader = new System.IO.StringReader(Resources.Load<TextAsset>(url).text))
         {
             XmlSerializer xml = new XmlSerializer(typeof(LevelInfo));
-            levelInfo = xml.Deserialize(render) as LevelInfo;
+            levelInfo = xml.Deserialize(reader) as LevelInfo;
         }
-        using (System.IO.StringReader render = new System.IO.StringReader(Resources.Load<TextAsset>(urlBackUp).text))
+        using (System.IO.StringReader reader = new System.IO.StringReader(Resources.Load<TextAsset>(urlBackUp).text))
         {
             XmlSerializer xml = new XmlSerializer(typeof(LevelInfo));
-            levelInfoBackUp = xml.Deserialize(render) as LevelInfo;
+            levelInfoBackUp = xml.Deserialize(reader) as LevelInfo;
         }
     }
 
-    public static string LoadFile(string _filePath)
+    public static string GetFilePath(string _filePath)
     {
         return Application.dataPath + "/Resources/" + _filePath;
     }
