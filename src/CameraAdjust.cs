@@ -21,7 +21,7 @@ public class CameraAdjust : MonoBehaviour
             newHeight = baseResolutionH;
         }
         Camera cam = GetComponent<Camera>();
-        float rate = System.Convert.ToSingle(newHeight * 1.0f / baseResolutionH);
+        float rate = newHeight * 1.0f / baseResolutionH;
         cam.orthographicSize = cam.orthographicSize * rate;
     }
 }

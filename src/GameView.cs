@@ -156,8 +156,7 @@ public class GameView : MonoBehaviour
         tempChess[0].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.4f);
         tempChess[0].GetComponent<SpriteColorLerp>().lerpColor = new Color(1, 1, 1, 0.4f);
         SpriteRenderer sr = tempChess[0].GetComponent<SpriteRenderer>();
-        int orderInLayer = sr.sortingOrder;
-        sr.sortingOrder = orderInLayer + 1;
+        sr.sortingOrder += 1;
         for (int i = 0; i < c.nextPos.Count; i++)
         {
             Chess c1 = new Chess();
@@ -168,8 +167,7 @@ public class GameView : MonoBehaviour
             tempChess[i + 1].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0.4f);
             tempChess[i+1].GetComponent<SpriteColorLerp>().lerpColor = new Color(1, 1, 1, 0.4f);
             SpriteRenderer sr1 = tempChess[i+1].GetComponent<SpriteRenderer>();
-            orderInLayer = sr1.sortingOrder;
-            sr1.sortingOrder = orderInLayer + 1;
+            sr1.sortingOrder += 1;
         }
     }
 

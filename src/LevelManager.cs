@@ -149,13 +149,11 @@ public class LevelManager : MonoBehaviour
         // .text then throws.
         using (System.IO.StringReader reader = new System.IO.StringReader(Resources.Load<TextAsset>(url).text))
         {
-            XmlSerializer xml = new XmlSerializer(typeof(LevelInfo));
-            levelInfo = xml.Deserialize(reader) as LevelInfo;
+            levelInfo = serializer.Deserialize(reader) as LevelInfo;
         }
         using (System.IO.StringReader reader = new System.IO.StringReader(Resources.Load<TextAsset>(urlBackUp).text))
         {
-            XmlSerializer xml = new XmlSerializer(typeof(LevelInfo));
-            levelInfoBackUp = xml.Deserialize(reader) as LevelInfo;
+            levelInfoBackUp = serializer.Deserialize(reader) as LevelInfo;
         }
     }
 
