@@ -158,9 +158,9 @@ public class LevelDesigner : MonoBehaviour
             currentChessBoard.Copy(cb);
             for (int i = 0; i < currentChessBoard.board.Count; ++i)
             {
-                // Squares whose kind casts to 0 get a blocked-square marker. Pieces are spawned
+                // Blocked squares get a blocked-square marker. Pieces are spawned
                 // separately, so a square can get both.
-                if ((int)currentChessBoard.board[i] == 0)
+                if (currentChessBoard.board[i] == ChessBoardKind.CantReach)
                 {
                     listCantReach[i] = PrefabManager.Instance.CreateCantReach(ChessBoard.GetPos(i), cantReachPar.transform);
                 }
@@ -191,7 +191,7 @@ public class LevelDesigner : MonoBehaviour
             currentChessBoard.Copy(cb);
             for (int i = 0; i < currentChessBoard.board.Count; ++i)
             {
-                if ((int)currentChessBoard.board[i] == 0)
+                if (currentChessBoard.board[i] == ChessBoardKind.CantReach)
                 {
                     listCantReach[i] = PrefabManager.Instance.CreateCantReach(ChessBoard.GetPos(i), cantReachPar.transform);
                 }
@@ -212,7 +212,7 @@ public class LevelDesigner : MonoBehaviour
             currentChessBoard.Copy(cb);
             for (int i = 0; i < currentChessBoard.board.Count; ++i)
             {
-                if ((int)currentChessBoard.board[i] == 0)
+                if (currentChessBoard.board[i] == ChessBoardKind.CantReach)
                 {
                     listCantReach[i] = PrefabManager.Instance.CreateCantReach(ChessBoard.GetPos(i), cantReachPar.transform);
                 }
