@@ -250,13 +250,13 @@ public class LevelDesigner : MonoBehaviour
         if (currentObject != null)
         {
             // The z offset is dropped, because GetBoardPos takes a Vector2.
-            Vector2 vv = ChessBoardPosMgr.Instance.GetBoardPos(Input.mousePosition + new Vector3(0, 0, 1));
+            Vector2 boardPos = ChessBoardPosMgr.Instance.GetBoardPos(Input.mousePosition + new Vector3(0, 0, 1));
 
             // Only squares inside the board are painted. Outside it, the icon follows the raw
             // mouse position, moved one unit along world z from what ScreenToWorldPoint returns.
-            if (ChessBoard.InBoard(vv))
+            if (ChessBoard.InBoard(boardPos))
             {
-                currentObject.transform.position = ChessBoardPosMgr.Instance.GetWorldPos(vv);
+                currentObject.transform.position = ChessBoardPosMgr.Instance.GetWorldPos(boardPos);
 
                 if (Input.GetMouseButton(0))
                 {
@@ -265,31 +265,31 @@ public class LevelDesigner : MonoBehaviour
                         // Clears the square's piece data and sprite. A marker is spawned only if
                         // absent, so holding the button does not stack duplicates.
                         case BrushKind.CantReach:
-                            currentChessBoard.SetNullChess(vv);
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.CantReach;
-                            if(listChess[ChessBoard.GetIndex(vv)] !=null)
+                            currentChessBoard.SetNullChess(boardPos);
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.CantReach;
+                            if(listChess[ChessBoard.GetIndex(boardPos)] !=null)
                             {
-                                Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                                listChess[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                                listChess[ChessBoard.GetIndex(boardPos)] = null;
                             }
-                            if (listCantReach[ChessBoard.GetIndex(vv)] == null)
-                                listCantReach[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateCantReach(vv, cantReachPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] == null)
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateCantReach(boardPos, cantReachPar.transform);
                             break;
 
                         // Resets the square to Empty and removes both its piece sprite and its
                         // marker.
                         case BrushKind.Eraser:
-                            currentChessBoard.SetNullChess(vv);
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.Empty;
-                            if (listChess[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.SetNullChess(boardPos);
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.Empty;
+                            if (listChess[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                                listChess[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                                listChess[ChessBoard.GetIndex(boardPos)] = null;
                             }
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
 
@@ -297,90 +297,90 @@ public class LevelDesigner : MonoBehaviour
                         // Piece brushes set kind and camp, mark the square HasReached and remove
                         // any blocked marker. The Hei cases use Camp.Black.
                         case BrushKind.HeiJiang:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Jiang;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Black;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Jiang;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Black;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
                             // The old sprite is destroyed before the new one is created, so a
                             // square never holds two piece sprites. This repeats every frame the
                             // button is held.
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HeiJu:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Ju;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Black;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Ju;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Black;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HeiMa:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Ma;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Black;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Ma;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Black;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HeiPao:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Pao;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Black;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Pao;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Black;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HeiShi:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Shi;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Black;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Shi;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Black;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HeiXiang:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Xiang;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Black;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Xiang;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Black;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HeiZu:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Zu;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Black;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Zu;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Black;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
 
@@ -388,87 +388,87 @@ public class LevelDesigner : MonoBehaviour
 
                         // The Hong cases mirror the black ones with Camp.Red.
                         case BrushKind.HongJiang:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Jiang;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Red;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Jiang;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Red;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HongJu:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Ju;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Red;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Ju;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Red;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HongMa:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Ma;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Red;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Ma;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Red;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HongPao:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Pao;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Red;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Pao;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Red;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HongShi:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Shi;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Red;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Shi;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Red;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HongXiang:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Xiang;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Red;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Xiang;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Red;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         case BrushKind.HongZu:
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].kind = ChessKind.Zu;
-                            currentChessBoard.chesses[ChessBoard.GetIndex(vv)].camp = Camp.Red;
-                            currentChessBoard.board[ChessBoard.GetIndex(vv)] = ChessBoardKind.HasReached;
-                            Destroy(listChess[ChessBoard.GetIndex(vv)]);
-                            listChess[ChessBoard.GetIndex(vv)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(vv)], chessPar.transform);
-                            if (listCantReach[ChessBoard.GetIndex(vv)] != null)
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].kind = ChessKind.Zu;
+                            currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)].camp = Camp.Red;
+                            currentChessBoard.board[ChessBoard.GetIndex(boardPos)] = ChessBoardKind.HasReached;
+                            Destroy(listChess[ChessBoard.GetIndex(boardPos)]);
+                            listChess[ChessBoard.GetIndex(boardPos)] = PrefabManager.Instance.CreateChess(currentChessBoard.chesses[ChessBoard.GetIndex(boardPos)], chessPar.transform);
+                            if (listCantReach[ChessBoard.GetIndex(boardPos)] != null)
                             {
-                                Destroy(listCantReach[ChessBoard.GetIndex(vv)]);
-                                listCantReach[ChessBoard.GetIndex(vv)] = null;
+                                Destroy(listCantReach[ChessBoard.GetIndex(boardPos)]);
+                                listCantReach[ChessBoard.GetIndex(boardPos)] = null;
                             }
                             break;
                         default:
