@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The move rules of design.md, each with its blocking case, on an open board.
+/// The move rules, each with its blocking case, on an open board.
 /// </summary>
 public class RulesTests
 {
